@@ -1,0 +1,27 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+using UnityScript.Lang;
+
+[Serializable]
+public class Lightchange : MonoBehaviour
+{
+	public float duration;
+	public Lightchange()
+	{
+		duration = 1f;
+	}
+
+	public virtual void Update()
+	{
+		// One full cosine cycle per duration seconds.
+		float phi = (Time.time / duration) * 2 * 3.1415927f;
+		// Intensity swings between 4 and 6 around a base of 5.
+		float iPhase = (Mathf.Cos(phi) * 1) + 5;
+		light.intensity = iPhase;
+	}
+
+	public virtual void Main()
+	{
+	}
+}

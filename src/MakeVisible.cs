@@ -1,0 +1,30 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+using UnityScript.Lang;
+
+[Serializable]
+public class MakeVisible : MonoBehaviour
+{
+	public GameObject target;
+	public MakeVisible()
+	{
+	}
+
+	public virtual void OnTriggerEnter(Collider collisionInfo)
+	{
+		// Activated at alpha 0 and faded to full over half a second, so it does not pop in.
+		target.SetActiveRecursively(true);
+		int a = 0;
+		Color p = target.renderer.material.color;
+		p.a = a;
+		target.renderer.material.color = p;
+		iTween.FadeTo(target, 1, 0.5f);
+		// Turns itself off so the reveal happens once.
+		gameObject.SetActiveRecursively(false);
+	}
+
+	public virtual void Main()
+	{
+	}
+}

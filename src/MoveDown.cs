@@ -1,0 +1,36 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+using UnityScript.Lang;
+
+[Serializable]
+public class MoveDown : MonoBehaviour
+{
+	public float movespeed;
+	public MoveDown()
+	{
+		movespeed = 0.001f;
+	}
+
+	public virtual void Update()
+	{
+		// Once z drops below -8.2 the scene at build index 1 loads.
+		if (transform.position.z < -8.2f)
+		{
+			Application.LoadLevel(1);
+		}
+		else
+		{
+			// At 0.001 units per second the drift takes a long time unless movespeed is raised in
+			// the inspector.
+			float z = transform.position.z - Time.deltaTime * movespeed;
+			Vector3 p = transform.position;
+			p.z = z;
+			transform.position = p;
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

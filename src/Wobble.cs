@@ -1,0 +1,47 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+using UnityScript.Lang;
+
+[Serializable]
+public class Wobble : MonoBehaviour
+{
+	public float rate;
+	private float t;
+	public float r;
+	private float ix;
+	private float iy;
+	public Wobble()
+	{
+		rate = 1;
+		r = 1;
+	}
+
+	/// <summary>
+	/// iy holds the starting z, the second axis of the circle.
+	/// </summary>
+	public virtual void Start()
+	{
+		ix = transform.position.x;
+		iy = transform.position.z;
+	}
+
+	public virtual void Update()
+	{
+		// rate is in radians per second; at 1 a loop takes about 6.3 seconds.
+		t += rate * Time.deltaTime;
+		// Circles with radius r in the x-z plane around the start point.
+		float x = ix + (r * Mathf.Sin(t));
+		Vector3 p = transform.position;
+		p.x = x;
+		transform.position = p;
+		float z = iy + (r * Mathf.Cos(t));
+		Vector3 p2 = transform.position;
+		p2.z = z;
+		transform.position = p2;
+	}
+
+	public virtual void Main()
+	{
+	}
+}
