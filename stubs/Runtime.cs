@@ -1,0 +1,90 @@
+// Small working replacement for the late-bound calls of the Boo and UnityScript runtimes, which the
+// scripts compiled from UnityScript make; members are found by reflection, public or private.
+using System;
+using System.Collections;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+namespace Boo.Lang.Runtime
+{
+	public static class RuntimeServices
+	{
+		private const BindingFlags Members = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+
+		public static void SetProperty(object target, string name, object value)
+		{
+			FieldInfo field = target.GetType().GetField(name, Members);
+			if (field != null)
+			{
+				field.SetValue(target, Coerce(value, field.FieldType));
+				return;
+			}
+			PropertyInfo property = target.GetType().GetProperty(name, Members);
+			property.SetValue(target, Coerce(value, property.PropertyType));
+		}
+
+		private static object GetProperty(object target, string name)
+		{
+			FieldInfo field = target.GetType().GetField(name, Members);
+			return field != null ? field.GetValue(target) : target.GetType().GetProperty(name, Members).GetValue(target);
+		}
+
+		public static object GetSlice(object target, string name, object[] args)
+		{
+			return ((IDictionary) GetProperty(target, name))[args[0]];
+		}
+
+		public static void SetSlice(object target, string name, object[] args)
+		{
+			((IDictionary) GetProperty(target, name))[args[0]] = args[1];
+		}
+
+		public static bool EqualityOperator(object lhs, object rhs)
+		{
+			return Equals(lhs, rhs);
+		}
+
+		/// <summary>
+		/// A string on either side concatenates; otherwise the two are added as numbers.
+		/// </summary>
+		public static object op_Addition(object lhs, object rhs)
+		{
+			if (lhs is string || rhs is string)
+			{
+				return string.Concat(lhs, rhs);
+			}
+			return Convert.ToDouble(lhs) + Convert.ToDouble(rhs);
+		}
+
+		public static object Coerce(object value, Type toType)
+		{
+			if (value == null || toType.IsInstanceOfType(value))
+			{
+				return value;
+			}
+			return toType == typeof(string) ? value.ToString() : Convert.ChangeType(value, toType);
+		}
+	}
+}
+
+namespace UnityScript.Lang
+{
+	public static class UnityRuntimeServices
+	{
+		/// <summary>
+		/// Calls the method of that name that takes these arguments; an IEnumerator it returns runs
+		/// as a coroutine on the target when the target is a scriptBaseType.
+		/// </summary>
+		public static object Invoke(object target, string name, object[] args, Type scriptBaseType)
+		{
+			MethodInfo method = target.GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).First(m => m.Name == name && m.GetParameters().Length == args.Length);
+			object result = method.Invoke(target, args);
+			if (result is IEnumerator routine && scriptBaseType.IsInstanceOfType(target))
+			{
+				((MonoBehaviour) target).StartCoroutine(routine);
+			}
+			return result;
+		}
+	}
+}
