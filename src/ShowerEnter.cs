@@ -31,6 +31,7 @@ public class ShowerEnter : MonoBehaviour
 		shower.particleEmitter.emit = true;
 		if (!triggered)
 		{
+			triggered = true;
 			RuntimeServices.SetProperty(GameObject.Find("player").GetComponent(typeof(CharacterMotor)), "canControl", false);
 			RuntimeServices.SetProperty(GameObject.Find("MainCameraupper").GetComponent(typeof(AudioSource)), "clip", Resources.Load("music/s1", typeof(AudioClip)));
 			UnityRuntimeServices.Invoke(GameObject.Find("MainCameraupper").GetComponent(typeof(AudioSource)), "Play", new object[0], typeof(MonoBehaviour));
@@ -45,8 +46,6 @@ public class ShowerEnter : MonoBehaviour
 			yield return new WaitForSeconds(3f);
 			// Control returns 13 seconds after entry, after emission stops at 10.
 			RuntimeServices.SetProperty(GameObject.Find("player").GetComponent(typeof(CharacterMotor)), "canControl", true);
-			// triggered is set only after the wait, so an entry during the sequence runs it again.
-			triggered = true;
 			// Touched objects react only after this call.
 			UnityRuntimeServices.Invoke(GameObject.Find("Tactiles").GetComponent(typeof(TactileManager)), "enable", new object[0], typeof(MonoBehaviour));
 		}

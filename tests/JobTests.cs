@@ -274,6 +274,8 @@ public class JobTests
 		Assert.False(motor.canControl);
 		Engine.Run(7);
 		Assert.Equal(0.764f, Alpha(shower.showeroverlay), 0.01f);
+		Enter(shower);
+		Assert.Equal(1, Logged("AudioSource.Play music/s1"));
 		Engine.Run(3.1f);
 		Assert.Equal(0, Alpha(shower.showeroverlay));
 		Assert.False(shower.shower.particleEmitter.emit);
