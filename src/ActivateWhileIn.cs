@@ -7,9 +7,6 @@ using UnityScript.Lang;
 public class ActivateWhileIn : MonoBehaviour
 {
 	public GameObject target;
-	public ActivateWhileIn()
-	{
-	}
 
 	public virtual void Start()
 	{
@@ -25,9 +22,5 @@ public class ActivateWhileIn : MonoBehaviour
 	public virtual void OnTriggerExit(Collider collisionInfo)
 	{
 		target.SetActiveRecursively(false);
-	}
-
-	public virtual void Main()
-	{
 	}
 }

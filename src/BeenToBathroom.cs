@@ -6,18 +6,10 @@ using UnityScript.Lang;
 [Serializable]
 public class BeenToBathroom : MonoBehaviour
 {
-	public BeenToBathroom()
-	{
-	}
-
 	public virtual void OnTriggerEnter(Collider collisionInfo)
 	{
 		// Goes through the shower trigger's ShowerEnter, so its urinated flag keeps this one-shot
 		// and shared with the shower.
 		UnityRuntimeServices.Invoke(GameObject.Find("showertrigger").GetComponent(typeof(ShowerEnter)), "tryurinate", new object[0], typeof(MonoBehaviour));
-	}
-
-	public virtual void Main()
-	{
 	}
 }

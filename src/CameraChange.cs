@@ -58,8 +58,4 @@ public class CameraChange : MonoBehaviour
 			playercamera.transform.rotation = Quaternion.Slerp(playercamera.transform.rotation, topmarker.transform.rotation, cameraspeed * Time.deltaTime);
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

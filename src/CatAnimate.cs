@@ -49,8 +49,4 @@ public class CatAnimate : MonoBehaviour
 			updateFrame();
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

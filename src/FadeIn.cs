@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 using Boo.Lang;
 using Boo.Lang.Runtime;
@@ -115,9 +114,5 @@ public class FadeIn : MonoBehaviour
 		Vector3 pos2 = p.transform.position;
 		pos2.z = z;
 		p.transform.position = pos2;
-	}
-
-	public virtual void Main()
-	{
 	}
 }

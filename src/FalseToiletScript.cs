@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 using Boo.Lang;
 using Boo.Lang.Runtime;
@@ -45,9 +44,5 @@ public class FalseToiletScript : MonoBehaviour
 		kitchengeom.SetActiveRecursively(true);
 		kitchengeomalt.SetActiveRecursively(false);
 		RuntimeServices.SetProperty(player.GetComponent(typeof(CharacterMotor)), "canControl", true);
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -20,8 +20,4 @@ public class Lightchange : MonoBehaviour
 		float iPhase = (Mathf.Cos(phi) * 1) + 5;
 		light.intensity = iPhase;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -7,9 +7,6 @@ using UnityScript.Lang;
 public class MakeVisible : MonoBehaviour
 {
 	public GameObject target;
-	public MakeVisible()
-	{
-	}
 
 	public virtual void OnTriggerEnter(Collider collisionInfo)
 	{
@@ -22,9 +19,5 @@ public class MakeVisible : MonoBehaviour
 		iTween.FadeTo(target, 1, 0.5f);
 		// Turns itself off so the reveal happens once.
 		gameObject.SetActiveRecursively(false);
-	}
-
-	public virtual void Main()
-	{
 	}
 }

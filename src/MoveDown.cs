@@ -29,8 +29,4 @@ public class MoveDown : MonoBehaviour
 			transform.position = p;
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 using Boo.Lang;
 using Boo.Lang.Runtime;
@@ -13,9 +12,6 @@ public class ShowerEnter : MonoBehaviour
 	public GameObject showeroverlay;
 	public bool triggered;
 	private bool urinated;
-	public ShowerEnter()
-	{
-	}
 
 	public virtual void Start()
 	{
@@ -79,9 +75,5 @@ public class ShowerEnter : MonoBehaviour
 	public virtual void OnTriggerExit(Collider collisionInfo)
 	{
 		shower.particleEmitter.emit = false;
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 using Boo.Lang;
 using Boo.Lang.Runtime;
@@ -17,9 +16,6 @@ public class TactileManager : MonoBehaviour
 	private object visited;
 	private bool running;
 	private bool flooron;
-	public TactileManager()
-	{
-	}
 
 	public virtual void Start()
 	{
@@ -97,10 +93,6 @@ public class TactileManager : MonoBehaviour
 	}
 
 	public virtual void Update()
-	{
-	}
-
-	public virtual void Main()
 	{
 	}
 }

@@ -7,17 +7,10 @@ using UnityScript.Lang;
 public class Touch : MonoBehaviour
 {
 	public string target;
-	public Touch()
-	{
-	}
 
 	public virtual void OnTriggerEnter(Collider collisionInfo)
 	{
 		// Sends its target name to TactileManager.dorun, which decides whether anything shows.
 		UnityRuntimeServices.Invoke(GameObject.Find("Tactiles").GetComponent(typeof(TactileManager)), "dorun", new object[1] { target }, typeof(MonoBehaviour));
-	}
-
-	public virtual void Main()
-	{
 	}
 }

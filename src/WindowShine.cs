@@ -8,9 +8,6 @@ using UnityScript.Lang;
 public class WindowShine : MonoBehaviour
 {
 	public GameObject screenfadecontrol;
-	public WindowShine()
-	{
-	}
 
 	public virtual void OnTriggerEnter(Collider collisionInfo)
 	{
@@ -24,10 +21,6 @@ public class WindowShine : MonoBehaviour
 	}
 
 	public virtual void Update()
-	{
-	}
-
-	public virtual void Main()
 	{
 	}
 }

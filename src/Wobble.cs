@@ -40,8 +40,4 @@ public class Wobble : MonoBehaviour
 		p2.z = z;
 		transform.position = p2;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -30,8 +30,4 @@ public class Wobble2 : MonoBehaviour
 		p.y = y;
 		transform.position = p;
 	}
-
-	public virtual void Main()
-	{
-	}
 }
