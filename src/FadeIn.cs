@@ -62,15 +62,15 @@ public class FadeIn : MonoBehaviour
 	{
 		if (atwindow)
 		{
-			Color px = windowlayer.renderer.material.color;
-			px.a = Mathf.Lerp(windowlayer.renderer.material.color.a, 0.7f, windowshinespeed * Time.deltaTime);
-			windowlayer.renderer.material.color = px;
+			Color color = windowlayer.renderer.material.color;
+			color.a = Mathf.Lerp(color.a, 0.7f, windowshinespeed * Time.deltaTime);
+			windowlayer.renderer.material.color = color;
 		}
 		else
 		{
-			Color p2 = windowlayer.renderer.material.color;
-			p2.a = Mathf.Lerp(windowlayer.renderer.material.color.a, 0, windowshinespeed * Time.deltaTime);
-			windowlayer.renderer.material.color = p2;
+			Color color = windowlayer.renderer.material.color;
+			color.a = Mathf.Lerp(color.a, 0, windowshinespeed * Time.deltaTime);
+			windowlayer.renderer.material.color = color;
 		}
 	}
 
@@ -106,13 +106,9 @@ public class FadeIn : MonoBehaviour
 		collisionnorm.SetActiveRecursively(true);
 		collisionaltkitchen.SetActiveRecursively(true);
 		// Moves the player back to the x and z recorded in Start; y is left alone.
-		float x = ox;
 		Vector3 pos = p.transform.position;
-		pos.x = x;
+		pos.x = ox;
+		pos.z = oz;
 		p.transform.position = pos;
-		float z = oz;
-		Vector3 pos2 = p.transform.position;
-		pos2.z = z;
-		p.transform.position = pos2;
 	}
 }

@@ -36,7 +36,7 @@ public class FalseToiletScript : MonoBehaviour
 			kitchen.SetActiveRecursively(false);
 			kitchenalt.SetActiveRecursively(true);
 			yield return new WaitForSeconds(flickerrate);
-			i = checked(i + 1);
+			i++;
 		}
 		kitchen.SetActiveRecursively(true);
 		kitchenalt.SetActiveRecursively(false);

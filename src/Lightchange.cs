@@ -15,9 +15,8 @@ public class Lightchange : MonoBehaviour
 	public virtual void Update()
 	{
 		// One full cosine cycle per duration seconds.
-		float phi = (Time.time / duration) * 2 * 3.1415927f;
+		float phi = Time.time / duration * 2 * Mathf.PI;
 		// Intensity swings between 4 and 6 around a base of 5.
-		float iPhase = (Mathf.Cos(phi) * 1) + 5;
-		light.intensity = iPhase;
+		light.intensity = Mathf.Cos(phi) + 5;
 	}
 }

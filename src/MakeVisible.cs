@@ -12,10 +12,9 @@ public class MakeVisible : MonoBehaviour
 	{
 		// Activated at alpha 0 and faded to full over half a second, so it does not pop in.
 		target.SetActiveRecursively(true);
-		int a = 0;
-		Color p = target.renderer.material.color;
-		p.a = a;
-		target.renderer.material.color = p;
+		Color color = target.renderer.material.color;
+		color.a = 0;
+		target.renderer.material.color = color;
 		iTween.FadeTo(target, 1, 0.5f);
 		// Turns itself off so the reveal happens once.
 		gameObject.SetActiveRecursively(false);

@@ -23,9 +23,8 @@ public class MoveDown : MonoBehaviour
 		{
 			// At 0.001 units per second the drift takes a long time unless movespeed is raised in
 			// the inspector.
-			float z = transform.position.z - Time.deltaTime * movespeed;
 			Vector3 p = transform.position;
-			p.z = z;
+			p.z -= Time.deltaTime * movespeed;
 			transform.position = p;
 		}
 	}

@@ -57,12 +57,12 @@ public class TactileManager : MonoBehaviour
 		// Marked visited before the wait, so a repeat touch during the display is dropped.
 		RuntimeServices.SetSlice(this, "visited", new object[2] { s, true });
 		running = true;
-		count = checked(count + 1);
+		count++;
 		// The floor opens on the eighth distinct discovery.
 		if (count > 7)
 		{
 			flooron = true;
-			Debug.Log(RuntimeServices.Coerce(RuntimeServices.op_Addition("COUNT: ", count), typeof(string)));
+			Debug.Log("COUNT: " + count);
 		}
 		RuntimeServices.SetProperty(GameObject.Find("player").GetComponent(typeof(CharacterMotor)), "canControl", false);
 		// The resource path is the touch name, so each Touch target must match a texture in

@@ -31,13 +31,9 @@ public class Wobble : MonoBehaviour
 		// rate is in radians per second; at 1 a loop takes about 6.3 seconds.
 		t += rate * Time.deltaTime;
 		// Circles with radius r in the x-z plane around the start point.
-		float x = ix + (r * Mathf.Sin(t));
 		Vector3 p = transform.position;
-		p.x = x;
+		p.x = ix + r * Mathf.Sin(t);
+		p.z = iy + r * Mathf.Cos(t);
 		transform.position = p;
-		float z = iy + (r * Mathf.Cos(t));
-		Vector3 p2 = transform.position;
-		p2.z = z;
-		transform.position = p2;
 	}
 }

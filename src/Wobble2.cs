@@ -25,9 +25,8 @@ public class Wobble2 : MonoBehaviour
 	{
 		t += rate * Time.deltaTime;
 		// Bobs up and down by r around the starting height.
-		float y = iy + (r * Mathf.Sin(t));
 		Vector3 p = transform.position;
-		p.y = y;
+		p.y = iy + r * Mathf.Sin(t);
 		transform.position = p;
 	}
 }

@@ -17,11 +17,11 @@ namespace Boo.Lang.Runtime
 			FieldInfo field = target.GetType().GetField(name, Members);
 			if (field != null)
 			{
-				field.SetValue(target, Coerce(value, field.FieldType));
+				field.SetValue(target, value);
 				return;
 			}
 			PropertyInfo property = target.GetType().GetProperty(name, Members);
-			property.SetValue(target, Coerce(value, property.PropertyType));
+			property.SetValue(target, value);
 		}
 
 		private static object GetProperty(object target, string name)
@@ -43,27 +43,6 @@ namespace Boo.Lang.Runtime
 		public static bool EqualityOperator(object lhs, object rhs)
 		{
 			return Equals(lhs, rhs);
-		}
-
-		/// <summary>
-		/// A string on either side concatenates; otherwise the two are added as numbers.
-		/// </summary>
-		public static object op_Addition(object lhs, object rhs)
-		{
-			if (lhs is string || rhs is string)
-			{
-				return string.Concat(lhs, rhs);
-			}
-			return Convert.ToDouble(lhs) + Convert.ToDouble(rhs);
-		}
-
-		public static object Coerce(object value, Type toType)
-		{
-			if (value == null || toType.IsInstanceOfType(value))
-			{
-				return value;
-			}
-			return toType == typeof(string) ? value.ToString() : Convert.ChangeType(value, toType);
 		}
 	}
 }

@@ -376,6 +376,8 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
+		public const float PI = (float) Math.PI;
+
 		public static float Lerp(float a, float b, float t)
 		{
 			return a + (b - a) * Math.Clamp(t, 0, 1);
