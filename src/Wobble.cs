@@ -10,20 +10,17 @@ public class Wobble : MonoBehaviour
 	private float t;
 	public float r;
 	private float ix;
-	private float iy;
+	private float iz;
 	public Wobble()
 	{
 		rate = 1;
 		r = 1;
 	}
 
-	/// <summary>
-	/// iy holds the starting z, the second axis of the circle.
-	/// </summary>
 	public virtual void Start()
 	{
 		ix = transform.position.x;
-		iy = transform.position.z;
+		iz = transform.position.z;
 	}
 
 	public virtual void Update()
@@ -33,7 +30,7 @@ public class Wobble : MonoBehaviour
 		// Circles with radius r in the x-z plane around the start point.
 		Vector3 p = transform.position;
 		p.x = ix + r * Mathf.Sin(t);
-		p.z = iy + r * Mathf.Cos(t);
+		p.z = iz + r * Mathf.Cos(t);
 		transform.position = p;
 	}
 }
