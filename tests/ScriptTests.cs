@@ -6,7 +6,7 @@ using Xunit;
 // The engine stand-in's state is static, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class ScriptTests
 {
 	private readonly StringWriter log = new StringWriter();
 	private readonly GameObject player;
@@ -14,7 +14,7 @@ public class JobTests
 	private readonly FPSInputController input;
 	private readonly Collider collider;
 
-	public JobTests()
+	public ScriptTests()
 	{
 		Console.SetOut(log);
 		Application.LoadLevel(0);
