@@ -14,20 +14,12 @@ namespace Boo.Lang.Runtime
 
 		public static void SetProperty(object target, string name, object value)
 		{
-			FieldInfo field = target.GetType().GetField(name, Members);
-			if (field != null)
-			{
-				field.SetValue(target, value);
-				return;
-			}
-			PropertyInfo property = target.GetType().GetProperty(name, Members);
-			property.SetValue(target, value);
+			target.GetType().GetField(name, Members).SetValue(target, value);
 		}
 
 		private static object GetProperty(object target, string name)
 		{
-			FieldInfo field = target.GetType().GetField(name, Members);
-			return field != null ? field.GetValue(target) : target.GetType().GetProperty(name, Members).GetValue(target);
+			return target.GetType().GetField(name, Members).GetValue(target);
 		}
 
 		public static object GetSlice(object target, string name, object[] args)
